@@ -1,0 +1,85 @@
+using TMPro;
+using UnityEngine;
+using UnityStub;
+using Xunit;
+
+/// <summary>Jobs 14 (the button's label), 15, 17, 18, 19 and 20: the other controls.</summary>
+public class ControlesTests : Juego
+{
+    [Fact]
+    public void Job14_ButtonLabelShowsWhileThePointerIsOver()
+    {
+        Engine.PointerEnter(O("Salir"));
+        Assert.True(Activo("TextoSalir"));
+        Engine.PointerExit(O("Salir"));
+        Assert.False(Activo("TextoSalir"));
+    }
+
+    [Fact]
+    public void Job15_ToggleShowsThenHides()
+    {
+        ALaSimulacion();
+        Click("BotonQuiz");
+        Assert.True(Activo("Quiz"));
+        Click("BotonQuiz");
+        Assert.False(Activo("Quiz"));
+    }
+
+    [Fact]
+    public void Job17_KeyEnablesTheCameraControlForGood()
+    {
+        ALaSimulacion();
+        var camara = O("Camara2").transform;
+        var desde = camara.position;
+        Key(KeyCode.D);
+        Cerca(desde, camara.position);
+        Key(KeyCode.C);
+        Frames(2);
+        Assert.True(C<ControladorCamara>("Camara2").enabled);
+    }
+
+    [Fact]
+    public void Job18_DropdownButtonWritesBothValues()
+    {
+        AlMenuDePaneles();
+        Click("Opciones");
+        Engine.Frame(() => C<TMP_Dropdown>("Dropdown2").value = 2);
+        Click("Seleccionar");
+        Assert.Equal("Selected values:\n0 - 2", C<TextMeshProUGUI>("TextoSeleccion").text);
+    }
+
+    [Fact]
+    public void Job18_NothingPickedIsAnError()
+    {
+        AlMenuDePaneles();
+        Click("Opciones");
+        Click("Seleccionar");
+        Assert.Equal("Error: Please make a selection", C<TextMeshProUGUI>("TextoSeleccion").text);
+    }
+
+    [Fact]
+    public void Job19_CameraMovesOnItsAxesThenClosesOnItsTarget()
+    {
+        ALaSimulacion();
+        Key(KeyCode.C);
+        Frames(1);
+        var camara = O("Camara2").transform;
+        var desde = camara.position;
+        Key(KeyCode.D);
+        Cerca(Vector3.Lerp(desde + camara.right * 0.2f, O("ventriculo").transform.position, 0.1f), camara.position);
+    }
+
+    [Fact]
+    public void Job20_KeysSetTheBodysVelocityAndMoveIt()
+    {
+        ALaSimulacion();
+        var cuerpo = C<Rigidbody>("Jugador");
+        Engine.Hold(KeyCode.W);
+        Engine.Hold(KeyCode.D);
+        Frames(1);
+        var velocidad = new Vector3(1, 0, 1).normalized * 2;
+        Cerca(velocidad, cuerpo.velocity);
+        Frames(1);
+        Cerca(velocidad * 0.02f, cuerpo.transform.position);
+    }
+}

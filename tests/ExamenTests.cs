@@ -1,0 +1,186 @@
+using System;
+using UnityEngine;
+using UnityEngine.Video;
+using UnityStub;
+using Xunit;
+
+/// <summary>Jobs 8 to 12, 14 (the patient's label), 16 and 21: the room and the exam spot.</summary>
+public class ExamenTests : Juego
+{
+    [Fact]
+    public void Job8_ClickOnThePatientGlidesToTheExamSpot()
+    {
+        ALaSimulacion();
+        var camara = O("Main Camera").transform;
+        var marcador = O("nuevaposicioncamara").transform;
+        var desde = camara.position;
+        Click("paciente");
+        Assert.True(Activo("P") && Activo("N"));
+        Assert.False(Activo("crosshair"));
+        Frames(25);
+        Cerca(Vector3.Lerp(desde, marcador.position, 0.5f), camara.position);
+        Assert.False(Activo("BotonNota"));
+        Frames(26);
+        Cerca(marcador.position, camara.position);
+        Cerca(marcador.eulerAngles, camara.eulerAngles);
+        Assert.Equal(CursorLockMode.None, Cursor.lockState);
+        foreach (string nombre in new[] { "BotonPantalla", "BotonNota", "BotonSonda", "slider", "RegresarSimulacion" })
+            Assert.True(Activo(nombre), nombre);
+        foreach (string nombre in new[] { "BotonVolver", "esc", "Reiniciar" })
+            Assert.False(Activo(nombre), nombre);
+    }
+
+    [Fact]
+    public void Job8_NoGlideWithAPanelOpen()
+    {
+        AlMenuDePaneles();
+        Click("Casos");
+        Frames(2);
+        Click("Caso1");
+        Click("Comenzar");
+        var camara = O("Main Camera").transform;
+        var desde = camara.position;
+        Click("paciente");
+        Frames(60);
+        Cerca(desde, camara.position);
+        Assert.False(Activo("P"));
+    }
+
+    [Fact]
+    public void Job9_MouseTurnsTheCameraUntilAPanelOpens()
+    {
+        ALaSimulacion();
+        var camara = O("Main Camera").transform;
+        Engine.MoveMouse(10, 5);
+        Assert.Equal(CursorLockMode.Locked, Cursor.lockState);
+        Cerca(new Vector3(350, 20, 0), camara.eulerAngles);
+        Click("BotonQuiz");
+        Assert.True(Cursor.visible);
+        Cerca(new Vector3(0, 0, 0), camara.eulerAngles);
+    }
+
+    [Fact]
+    public void Job9_ReturnButtonBringsBackTheRoomView()
+    {
+        ALaSimulacion();
+        var camara = O("Main Camera").transform;
+        var desde = camara.position;
+        Click("paciente");
+        Frames(51);
+        Click("BotonSonda");
+        Click("RegresarSimulacion");
+        Cerca(desde, camara.position);
+        foreach (string nombre in new[] { "P", "N", "slider", "BotonNota", "BotonPantalla", "BotonSonda", "sonda", "nota", "pantalla", "nuevaposicioncamara" })
+            Assert.False(Activo(nombre), nombre);
+        foreach (string nombre in new[] { "crosshair", "esc", "BotonVolver" })
+            Assert.True(Activo(nombre), nombre);
+        Engine.MoveMouse(10, 5);
+        Cerca(new Vector3(0, 0, 0), camara.eulerAngles);
+        Click("paciente");
+        Assert.True(Activo("nuevaposicioncamara"));
+    }
+
+    [Fact]
+    public void Job10_NoteSwingsDownAndHidesOnTheWayBack()
+    {
+        AlPuntoDeExamen();
+        Click("BotonNota");
+        Frames(80);
+        Assert.True(Activo("nota"));
+        Assert.Equal(0, O("nota").transform.eulerAngles.x, 2);
+        Click("RegresarSimulacion");
+        Frames(1);
+        Assert.False(Activo("nota"));
+    }
+
+    [Fact]
+    public void Job10_SecondSwingGoesBackTo90()
+    {
+        AlPuntoDeExamen();
+        Key(KeyCode.N);
+        Frames(80);
+        Key(KeyCode.N);
+        Frames(80);
+        Assert.Equal(90, O("nota").transform.eulerAngles.x, 2);
+    }
+
+    [Fact]
+    public void Job11_ScreenTurnsAndPlaysThenTurnsBackAndStops()
+    {
+        AlPuntoDeExamen();
+        var video = C<VideoPlayer>("pantalla");
+        Key(KeyCode.P);
+        Frames(40);
+        Assert.Equal(0, O("pantalla").transform.eulerAngles.y, 2);
+        Assert.True(video.isPlaying && video.isLooping);
+        Click("BotonPantalla");
+        Frames(40);
+        Assert.Equal(90, O("pantalla").transform.eulerAngles.y, 2);
+        Assert.False(video.isPlaying);
+    }
+
+    [Fact]
+    public void Job11_VideoStopsOnTheWayBack()
+    {
+        AlPuntoDeExamen();
+        Click("BotonPantalla");
+        Frames(40);
+        Click("RegresarSimulacion");
+        Frames(1);
+        Assert.False(C<VideoPlayer>("pantalla").isPlaying);
+    }
+
+    [Fact]
+    public void Job12_DragTurnsTheHeartByTheSummedMouseMovement()
+    {
+        ALaSimulacion();
+        Engine.Drag(O("corazon"), 3, -2);
+        Engine.Drag(O("corazon"), 1, 0);
+        Cerca(new Vector3(0, 340, 10), O("corazon").transform.eulerAngles);
+    }
+
+    [Fact]
+    public void Job14_PatientLabelShowsWhileLookedAtWithTheCursorLocked()
+    {
+        ALaSimulacion();
+        Assert.True(Activo("TextoPaciente"));
+        Engine.MoveMouse(45, 0);
+        Assert.False(Activo("TextoPaciente"));
+        Engine.MoveMouse(-45, 0);
+        Assert.True(Activo("TextoPaciente"));
+        Click("BotonQuiz");
+        Assert.False(Activo("TextoPaciente"));
+    }
+
+    [Fact]
+    public void Job16_ProbeGoesToThePointUnderThePointerAtDepthZ()
+    {
+        AlPuntoDeExamen();
+        Click("BotonSonda");
+        var camara = O("Main Camera").transform;
+        var sonda = O("sonda").transform;
+        Engine.Drag(sonda.gameObject, 0, 0);
+        Cerca(camara.position + camara.forward * 0.5f, sonda.position);
+        // The screen's right edge, for a view 60 degrees high on a 16:9 screen.
+        Engine.Drag(sonda.gameObject, 640, 0);
+        Cerca(camara.position + camara.forward * 0.5f + camara.right * (0.5f * MathF.Tan(MathF.PI / 6) * 16 / 9), sonda.position);
+    }
+
+    [Fact]
+    public void Job21_PanelAlphaFollowsTheProbesDistance()
+    {
+        AlPuntoDeExamen();
+        Click("BotonSonda");
+        var sonda = O("sonda");
+        var imagen = C<UnityEngine.UI.Image>("slider");
+        Engine.Drag(sonda, 0, 0);
+        Assert.Equal(0, imagen.color.a);
+        Engine.Drag(sonda, 600, 0);
+        Assert.Equal(1, imagen.color.a);
+        Engine.Drag(sonda, -127, 0);
+        float distancia = Vector3.Distance(sonda.transform.position, O("paciente").transform.position);
+        Assert.InRange(distancia, 0.45f, 0.5f);
+        Assert.Equal((distancia - 0.45f) / 0.05f, imagen.color.a, 3);
+        Assert.Equal(1, imagen.color.r);
+    }
+}

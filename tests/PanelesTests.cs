@@ -1,0 +1,145 @@
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using UnityStub;
+using Xunit;
+
+/// <summary>Jobs 1 to 7: scenes, panels, the start button, brightness and music.</summary>
+public class PanelesTests : Juego
+{
+    [Fact]
+    public void Job1_ButtonsMoveBetweenScenes()
+    {
+        Click("Ingresar");
+        Assert.Equal(1, Escena);
+        Click("Regresar");
+        Assert.Equal(0, Escena);
+        ALaSimulacion();
+        Assert.Equal(2, Escena);
+        var camara = O("Main Camera");
+        Click("Reiniciar");
+        Assert.Equal(2, Escena);
+        Assert.True(camara == null);
+    }
+
+    [Fact]
+    public void Job2_EscapeOpensTheCaseSelection()
+    {
+        ALaSimulacion();
+        Key(KeyCode.Escape);
+        Assert.Equal(1, Escena);
+        Assert.Equal("Panel seleccion de casos", PlayerPrefs.GetString("PanelExcepcionID"));
+        Frames(2);
+        Assert.Equal(new[] { "Panel seleccion de casos" }, Paneles());
+        Assert.True(Activo("slider"));
+        Assert.False(Activo("nuevaposicioncamara"));
+    }
+
+    [Fact]
+    public void Job2_NoStoredIdGivesPanelInicio()
+    {
+        AlMenuDePaneles();
+        Assert.Equal(new[] { "Panel_inicio" }, Paneles());
+        Assert.False(Activo("slider"));
+    }
+
+    [Fact]
+    public void Job2_UnknownIdIsLoggedAndNoPanelChanges()
+    {
+        AlMenuDePaneles();
+        string registro = Registro(() =>
+        {
+            Engine.Frame(() => C<Scrip_menu>("Canvas").ComenzarIntermediario("Panel inexistente"));
+            Frames(2);
+        });
+        Assert.Contains("No se encontró el panel con el ID: Panel inexistente", registro);
+        Assert.Empty(Paneles());
+    }
+
+    [Fact]
+    public void Job3_SalirEndsTheProgram()
+    {
+        Click("Salir");
+        Assert.True(Engine.QuitRequested);
+        Engine.Play(Escenas.Lista);
+        AlMenuDePaneles();
+        Click("Salir");
+        Assert.True(Engine.QuitRequested);
+    }
+
+    [Fact]
+    public void Job4_RestaurarGoesBackToTheSavedPanel()
+    {
+        AlMenuDePaneles();
+        Click("Opciones");
+        Assert.Equal(new[] { "Panel opciones" }, Paneles());
+        Assert.False(Activo("nuevaposicioncamara"));
+        Click("AtrasOpciones");
+        Assert.Equal(new[] { "Panel_inicio" }, Paneles());
+        Assert.False(Activo("slider"));
+    }
+
+    [Fact]
+    public void Job4_RestaurarWithTheSavedPanelStillCurrentGoesToTheDefault()
+    {
+        AlMenuDePaneles();
+        Click("Casos");
+        Frames(2);
+        Click("Atras");
+        Assert.Equal(new[] { "Panel_inicio" }, Paneles());
+        Assert.False(Activo("slider"));
+    }
+
+    [Fact]
+    public void Job5_StartButtonUnlocksAndStaysUnlockedUntilTheMenu()
+    {
+        AlMenuDePaneles();
+        Click("Casos");
+        Frames(2);
+        Click("Comenzar");
+        Assert.Equal(1, Escena);
+        Click("Caso1");
+        Assert.Equal(1, PlayerPrefs.GetInt("BotonInteractuable"));
+        Key(KeyCode.Escape);
+        Frames(2);
+        Assert.True(C<Button>("Comenzar").interactable);
+        Click("Regresar");
+        Assert.False(PlayerPrefs.HasKey("BotonInteractuable"));
+    }
+
+    [Fact]
+    public void Job6_BrightnessSetsTheOverlayAndComesBack()
+    {
+        AlMenuDePaneles();
+        Click("Opciones");
+        Engine.Frame(() => C<Slider>("SliderBrillo").value = 0.4f);
+        Assert.Equal(0.4f, C<Image>("PanelBrillo").color.a);
+        Click("Casos");
+        Frames(1);
+        Assert.Equal(0.4f, C<Image>("PanelBrillo").color.a);
+    }
+
+    [Fact]
+    public void Job7_TutorialPausesTheMusic()
+    {
+        AlMenuDePaneles();
+        var musica = C<AudioSource>("musica");
+        Click("Tutorial");
+        Assert.False(musica.isPlaying);
+        Click("AtrasTutorial");
+        Assert.True(musica.isPlaying);
+    }
+
+    [Fact]
+    public void Job7_ReloadsKeepOneOfEachKeptObject()
+    {
+        for (int i = 0; i < 3; i++)
+        {
+            AlMenuDePaneles();
+            Click("Regresar");
+        }
+        foreach (string nombre in new[] { "musica", "QM", "PanelManager" })
+            Assert.Single(Engine.Objects, o => o.name == nombre);
+        Assert.True(C<AudioSource>("musica").isPlaying);
+    }
+}

@@ -1,0 +1,52 @@
+using System.Linq;
+using TMPro;
+using Xunit;
+
+/// <summary>Job 13: the quiz, each question "Pregunta N" right at option N.</summary>
+public class QuizTests : Juego
+{
+    static string Pregunta => C<TextMeshProUGUI>("Pregunta").text;
+
+    static void Responder(bool bien)
+    {
+        int correcta = int.Parse(Pregunta.Split(' ')[1]);
+        Click("Opcion" + (bien ? correcta : correcta % 3 + 1));
+    }
+
+    [Fact]
+    public void AllRightShowsTheGoodPanelAndThreeOfThree()
+    {
+        ALaSimulacion();
+        Click("BotonQuiz");
+        var vistas = new System.Collections.Generic.HashSet<string>();
+        for (int i = 0; i < 3; i++)
+        {
+            Assert.Equal(new[] { "Respuesta A", "Respuesta B", "Respuesta C" }, new[] { 1, 2, 3 }.Select(n => C<TextMeshProUGUI>("TextoOpcion" + n).text));
+            Assert.True(vistas.Add(Pregunta));
+            Responder(true);
+        }
+        Assert.False(Activo("Quiz"));
+        Assert.True(Activo("aprobado"));
+        Assert.False(Activo("desaprobado"));
+        Assert.Equal("3/3", C<TextMeshProUGUI>("Puntaje").text);
+        Assert.False(Activo("slider"));
+    }
+
+    [Fact]
+    public void AWrongAnswerShowsTheBadPanelThenRetryStartsOver()
+    {
+        ALaSimulacion();
+        Click("BotonQuiz");
+        Responder(false);
+        Responder(true);
+        Responder(true);
+        Assert.True(Activo("desaprobado"));
+        Assert.Equal("2/3", C<TextMeshProUGUI>("Puntaje").text);
+        Click("ReintentarDesaprobado");
+        Assert.False(Activo("desaprobado"));
+        Assert.True(Activo("Quiz"));
+        Assert.Equal(0, C<Quizmanager>("Quizmanager").Score);
+        Assert.Equal(3, C<Quizmanager>("Quizmanager").Qna.Count);
+        Assert.StartsWith("Pregunta ", Pregunta);
+    }
+}
