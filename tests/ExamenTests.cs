@@ -33,11 +33,7 @@ public class ExamenTests : Juego
     [Fact]
     public void Job8_NoGlideWithAPanelOpen()
     {
-        AlMenuDePaneles();
-        Click("Casos");
-        Frames(2);
-        Click("Caso1");
-        Click("Comenzar");
+        ALaSimulacion(cerrarPrimerPanel: false);
         var camara = O("Main Camera").transform;
         var desde = camara.position;
         Click("paciente");

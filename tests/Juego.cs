@@ -42,15 +42,16 @@ public abstract class Juego
         Frames(2);
     }
 
-    /// <summary>Through the case selection into the simulation, past its first panel.</summary>
-    protected static void ALaSimulacion()
+    /// <summary>Through the case selection into the simulation, past its first panel unless told.</summary>
+    protected static void ALaSimulacion(bool cerrarPrimerPanel = true)
     {
         AlMenuDePaneles();
         Click("Casos");
         Frames(2);
         Click("Caso1");
         Click("Comenzar");
-        Click("Continuar");
+        if (cerrarPrimerPanel)
+            Click("Continuar");
     }
 
     protected static void AlPuntoDeExamen()
