@@ -50,13 +50,13 @@ public static class Programa
         var objeto = Engine.Objects.Where(o => o.name == nombre).OrderBy(o => !o.activeInHierarchy).FirstOrDefault();
         switch (orden)
         {
-            case "frames":
+            case "frames" when nombre == "":
                 for (int i = 0; i < numeros[0]; i++)
                     Engine.Frame();
-                return nombre == "";
-            case "mouse":
+                return true;
+            case "mouse" when nombre == "":
                 Engine.MoveMouse(numeros[0], numeros[1]);
-                return nombre == "";
+                return true;
             case "key":
                 if (!Enum.GetNames<KeyCode>().Contains(nombre))
                     return false;
