@@ -208,7 +208,8 @@ namespace UnityStub
             Guard(scenes[index].build);
             loading = false;
             foreach (var o in objects.ToArray())
-                Wake(o);
+                if (o.transform.parent is null)
+                    Wake(o);
             Flush();
         }
 
@@ -246,8 +247,8 @@ namespace UnityStub
 
         static void Each<T>(GameObject target, Action<T> handle)
         {
-            foreach (var component in target.components.ToArray())
-                if (component is T handler && component is Behaviour behaviour && behaviour.enabled && target.activeInHierarchy)
+            foreach (var handler in target.GetComponents<T>())
+                if (handler is MonoBehaviour script && Runs(script))
                     handle(handler);
         }
 
