@@ -33,11 +33,9 @@ public static class Escenas
         var salir = Boton("Salir", canvas, canvas.AddComponent<CerrarJuego>().Cerrar).gameObject;
         salir.AddComponent<ButtonHover>().texto = Texto("TextoSalir", salir, "Cerrar el simulador", false).gameObject;
         Objeto("Limpiador").AddComponent<PlayerPrefsCleaner>();
-        // "musica" and "QM" are children of the manager, so a copy that destroys itself takes its own copies along.
-        var persistentes = Objeto("Persistentes");
-        persistentes.AddComponent<DontDestroyOnLoadManager>();
-        Objeto("musica", persistentes).AddComponent<AudioSource>().Play();
-        Objeto("QM", persistentes);
+        Objeto("Persistentes").AddComponent<DontDestroyOnLoadManager>();
+        Objeto("musica").AddComponent<AudioSource>().Play();
+        Objeto("QM");
         Objeto("PanelManager").AddComponent<PanelManager>();
     }
 
@@ -68,10 +66,9 @@ public static class Escenas
         ui.tuto2 = Panel("Tuto2", canvas);
         ui.cambio.panelDefecto = ui.inicio;
 
-        // Every panel but Panel_inicio shows the slider, as SceneInitializer does.
         Boton("Casos", ui.inicio, () => ui.menu.ComenzarIntermediario(seleccion.name));
-        Boton("Opciones", ui.inicio, ui.cambio.GuardarPanelActivo, () => ui.cambio.DesactivarTodosLosPanelesExcepto(ui.opciones), () => ui.slider.SetActive(true));
-        Boton("Tutorial", ui.inicio, ui.cambio.GuardarPanelActivo, () => ui.cambio.DesactivarTodosLosPanelesExcepto(ui.tutorial), () => ui.slider.SetActive(true));
+        Boton("Opciones", ui.inicio, ui.cambio.GuardarPanelActivo, () => ui.cambio.DesactivarTodosLosPanelesExcepto(ui.opciones));
+        Boton("Tutorial", ui.inicio, ui.cambio.GuardarPanelActivo, () => ui.cambio.DesactivarTodosLosPanelesExcepto(ui.tutorial));
 
         var caso = Boton("Caso1", seleccion);
         ui.comenzar = Boton("Comenzar", seleccion, ui.menu.cambioEscena);
@@ -190,8 +187,8 @@ public static class Escenas
         cuestionario.slider = ui.slider;
         cuestionario.QuestionTxt = Texto("Pregunta", quiz);
         cuestionario.ScoreTxt = Texto("Puntaje", canvas);
-        Boton("ReintentarAprobado", aprobado, cuestionario.Retry, () => quiz.SetActive(true));
-        Boton("ReintentarDesaprobado", desaprobado, cuestionario.Retry, () => quiz.SetActive(true));
+        Boton("ReintentarAprobado", aprobado, cuestionario.Retry);
+        Boton("ReintentarDesaprobado", desaprobado, cuestionario.Retry);
         Alternar("BotonQuiz", canvas, quiz);
 
         var camara2 = Objeto("Camara2");

@@ -13,8 +13,8 @@ public class DontDestroyOnLoadManager : MonoBehaviour
 
     private void Awake()
     {
-        // The first instance wins. A copy arriving with a reloaded scene destroys itself so music
-        // and quiz objects are not duplicated.
+        // The first instance wins. A copy arriving with a reloaded scene destroys itself and that
+        // scene's "musica" and "QM", so music and quiz objects are not duplicated.
         if (instance == null)
         {
             instance = this;
@@ -29,6 +29,13 @@ public class DontDestroyOnLoadManager : MonoBehaviour
         }
         else
         {
+            foreach (GameObject obj in gameObject.scene.GetRootGameObjects())
+            {
+                if (obj.name == "musica" || obj.name == "QM")
+                {
+                    Destroy(obj);
+                }
+            }
             Destroy(gameObject);
         }
     }

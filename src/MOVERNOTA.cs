@@ -29,9 +29,8 @@ public class MOVERNOTA : MonoBehaviour
 
     void Update()
     {
-        // N starts a swing only when none is running. Holding the key retriggers it as each swing
-        // ends.
-        if (Input.GetKey(KeyCode.N) && !rotacionEnProceso)
+        // N starts a swing only when none is running. Holding the key does not retrigger it.
+        if (Input.GetKeyDown(KeyCode.N) && !rotacionEnProceso)
         {
             primeraVez = true;
             // Verificar si el objeto está inactivo y activarlo
@@ -51,9 +50,10 @@ public class MOVERNOTA : MonoBehaviour
             {
                 objetoARotar.SetActive(false);
 
-                StartCoroutine(ReducirRotacionX(objetoARotar, rotacionHaciaAdelante));
+                StartCoroutine(ReducirRotacionX(objetoARotar, false));
 
-                rotacionHaciaAdelante = !rotacionHaciaAdelante;
+                rotacionHaciaAdelante = true;
+                arriba = false;
             }
 
             primeraVez = false;
@@ -78,8 +78,8 @@ public class MOVERNOTA : MonoBehaviour
 
             rotacionHaciaAdelante = !rotacionHaciaAdelante;
 
-            // Tracks note up or down for the auto-hide. Only button clicks flip it; the N key does
-            // not.
+            // Tracks note up or down for the auto-hide. Button clicks flip it and the auto-hide
+            // clears it; the N key does not.
             arriba = !arriba;
         }
 

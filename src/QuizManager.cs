@@ -41,6 +41,7 @@ public class Quizmanager : MonoBehaviour
     {
         Score = 0;
         Qna = new List<QNA>(originalQna);
+        quizPanel.SetActive(true);
         GOPanelgood.SetActive(false);
         GOPanelbad.SetActive(false);
         TotalQuestion = Qna.Count;
@@ -50,8 +51,9 @@ public class Quizmanager : MonoBehaviour
     public void GameOver()
     {
         quizPanel.SetActive(false);
-        // The good panel shows only when Score is exactly 3. Any other score shows the bad panel.
-        if (Score == 3)
+        // The good panel shows only when every question was right. Any other score shows the bad
+        // panel.
+        if (Score == TotalQuestion)
         {
             GOPanelgood.SetActive(true);
             ScoreTxt.text = Score.ToString() + "/" + TotalQuestion.ToString();
@@ -84,7 +86,7 @@ public class Quizmanager : MonoBehaviour
     {
         Debug.Log("Setting answers for question: " + Qna[currentQuestion].Question);
 
-        // Buttons beyond the answer count keep their old text and correctness flag.
+        // Buttons beyond the answer count are cleared and count as wrong.
         for (int i = 0; i < options.Length; i++)
         {
             if (i < Qna[currentQuestion].Answers.Length)
@@ -130,6 +132,8 @@ public class Quizmanager : MonoBehaviour
             else
             {
                 Debug.LogWarning("More options than answers for this question.");
+                options[i].transform.GetChild(0).GetComponent<TextMeshProUGUI>().text = "";
+                options[i].GetComponent<Answerscript>().isCorrect = false;
             }
         }
     }

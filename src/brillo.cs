@@ -11,7 +11,7 @@ public class brillo : MonoBehaviour
     {
         // The saved brightness defaults to 0 when the key is absent.
         slider.value = PlayerPrefs.GetFloat("brillo", 0);
-        panelbrillo.color = new Color(panelbrillo.color.r, panelbrillo.color.g, panelbrillo.color.b, slidervalue);//VALOR DE LA OPACIDA DE LA IMAGEN
+        panelbrillo.color = new Color(panelbrillo.color.r, panelbrillo.color.g, panelbrillo.color.b, slider.value);//VALOR DE LA OPACIDA DE LA IMAGEN
     }
 
     /// <summary>

@@ -75,11 +75,11 @@ public class cambiopaneles : MonoBehaviour
         GameObject panelActivo = GameObject.FindGameObjectWithTag("Panel");
         slider = GameObject.Find("slider");
         // If the saved panel differs from the current one, it is restored. The slider is hidden
-        // when the saved panel is the default one.
+        // when the saved panel is the default one; Find gives null when it is hidden already.
         if (panelActivoAnterior != null && panelActivoAnterior != panelActivo)
         {
             DesactivarTodosLosPanelesExcepto(panelActivoAnterior);
-            if (panelActivoAnterior == panelDefecto)
+            if (panelActivoAnterior == panelDefecto && slider != null)
             {
                 slider.SetActive(false);
             }
@@ -90,7 +90,10 @@ public class cambiopaneles : MonoBehaviour
         if (panelActivoAnterior != null && panelActivoAnterior == panelActivo)
         {
             DesactivarTodosLosPanelesExcepto(panelDefecto);
-            slider.SetActive(false);
+            if (slider != null)
+            {
+                slider.SetActive(false);
+            }
         }
 
     }

@@ -31,8 +31,9 @@ public class movimiento : MonoBehaviour
 
         if (Input.GetMouseButton(0))
         {
-            // X is forced to 0, and the whole rotation is replaced rather than added to.
-            transform.eulerAngles = new Vector3(0, moveH, moveV);
+            // X is forced to 0, and the whole rotation is replaced rather than added to; Y starts
+            // from the yaw read in Start.
+            transform.eulerAngles = new Vector3(0, rotaciony + moveH, moveV);
         }
     }
 }

@@ -41,6 +41,8 @@ public class rotarCamaraMouse : MonoBehaviour
 
         posicionInicial = camaraTransform.position;
         rotacionInicial = camaraTransform.rotation;
+        yaw = rotacionInicial.eulerAngles.y;
+        pitch = rotacionInicial.eulerAngles.x;
 
         SposicionInicial = sonda.transform.position;
         SrotacionInicial = sonda.transform.rotation;
@@ -64,6 +66,8 @@ public class rotarCamaraMouse : MonoBehaviour
             // Restablecer la posición y rotación de la cámara y de la sonda en el inicio
             camaraTransform.position = posicionInicial;
             camaraTransform.rotation = rotacionInicial;
+            yaw = rotacionInicial.eulerAngles.y;
+            pitch = rotacionInicial.eulerAngles.x;
             sonda.transform.position = SposicionInicial;
             sonda.transform.rotation = SrotacionInicial;
 
@@ -77,7 +81,8 @@ public class rotarCamaraMouse : MonoBehaviour
             yaw += speedH * Input.GetAxis("Mouse X");
             pitch -= speedV * Input.GetAxis("Mouse Y");
 
-            // yaw and pitch accumulate without limits and overwrite the rotation entirely.
+            // yaw and pitch accumulate without limits from the last reset and overwrite the rotation
+            // entirely.
             camaraTransform.eulerAngles = new Vector3(pitch, yaw, 0f);
         }
 
@@ -92,6 +97,8 @@ public class rotarCamaraMouse : MonoBehaviour
             primeraVez = true;
             camaraTransform.position = posicionInicial;
             camaraTransform.rotation = rotacionInicial;
+            yaw = rotacionInicial.eulerAngles.y;
+            pitch = rotacionInicial.eulerAngles.x;
             N.SetActive(false);
             P.SetActive(false);
             crosshair.SetActive(true);
@@ -135,6 +142,8 @@ public class rotarCamaraMouse : MonoBehaviour
         // Restablecer la posición y rotación de la cámara en el inicio
         camaraTransform.position = posicionInicial;
         camaraTransform.rotation = rotacionInicial;
+        yaw = rotacionInicial.eulerAngles.y;
+        pitch = rotacionInicial.eulerAngles.x;
 
         N.SetActive(false);
         P.SetActive(false);

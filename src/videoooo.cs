@@ -13,7 +13,7 @@ public class videoooo : MonoBehaviour
     private GameObject nuevaposicioncamara;
     /// <summary>
     /// This alternates with each started rotation: true turns to 0 degrees and plays the video,
-    /// false turns to 90 and stops it.
+    /// false turns to 90 and stops it. The hide on the way back always turns to 90.
     /// </summary>
     private bool rotacionHaciaAdelante = true;
     public GameObject crosshair;
@@ -34,9 +34,9 @@ public class videoooo : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // GetKey stays true while the key is held; rotacionEnProceso blocks a new rotation until
-        // the current one ends.
-        if (Input.GetKey(KeyCode.P) && !rotacionEnProceso)
+        // GetKeyDown is true only in the frame the key goes down; rotacionEnProceso blocks a new
+        // rotation until the current one ends.
+        if (Input.GetKeyDown(KeyCode.P) && !rotacionEnProceso)
         {
             primeraVez = true;
             objetoARotar.SetActive(true);
@@ -51,8 +51,8 @@ public class videoooo : MonoBehaviour
             if (!rotacionEnProceso)
             {
                 objetoARotar.SetActive(false);
-                StartCoroutine(ReducirRotacionY(objetoARotar, rotacionHaciaAdelante));
-                rotacionHaciaAdelante = !rotacionHaciaAdelante;
+                StartCoroutine(ReducirRotacionY(objetoARotar, false));
+                rotacionHaciaAdelante = true;
                 
             }
               primeraVez = false; // Restablecer la marca para que solo se ejecute una vez

@@ -144,11 +144,13 @@ namespace UnityStub
                 Debug.LogError("Scene " + asked + " couldn't be loaded: it is not in the build list.");
         }
 
+        internal static GameObject[] Roots(int scene) => objects.Where(o => o.sceneIndex == scene && o.transform.parent is null).ToArray();
+
         internal static int SceneIndex(string name) => Array.FindIndex(scenes, scene => scene.name == name);
 
         internal static void Register(GameObject o)
         {
-            o.scene = activeScene;
+            o.sceneIndex = activeScene;
             objects.Add(o);
         }
 
@@ -165,7 +167,7 @@ namespace UnityStub
         {
             var o = target as GameObject ?? (target as Component)?.gameObject;
             foreach (var t in o.transform.Hierarchy)
-                t.gameObject.scene = -1;
+                t.gameObject.sceneIndex = -1;
         }
 
         /// <summary>Awake, once, for each script of the object and its children that is active in the hierarchy.</summary>
@@ -201,7 +203,7 @@ namespace UnityStub
         static void Load(int index)
         {
             foreach (var o in objects.ToArray())
-                if (o.scene >= 0)
+                if (o.sceneIndex >= 0)
                     Remove(o);
             activeScene = index;
             loading = true;

@@ -41,12 +41,14 @@ namespace UnityEngine
     public sealed class GameObject : Object
     {
         internal readonly List<Component> components = new List<Component>();
-        internal int scene;
+        internal int sceneIndex;
 
         public string tag { get; set; } = "Untagged";
         public Transform transform { get; }
         public bool activeSelf { get; private set; } = true;
         public bool activeInHierarchy => activeSelf && (transform.parent is null || transform.parent.gameObject.activeInHierarchy);
+        /// <summary>The kept objects' scene has build index -1.</summary>
+        public SceneManagement.Scene scene => new SceneManagement.Scene { buildIndex = sceneIndex };
 
         public GameObject(string name)
         {

@@ -7,6 +7,9 @@ namespace UnityEngine.SceneManagement
     {
         public int buildIndex { get; internal set; }
         public string name { get; internal set; }
+
+        /// <summary>Inactive ones included.</summary>
+        public GameObject[] GetRootGameObjects() => Engine.Roots(buildIndex);
     }
 
     public static class SceneManager

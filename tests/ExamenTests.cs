@@ -53,6 +53,9 @@ public class ExamenTests : Juego
         Click("BotonQuiz");
         Assert.True(Cursor.visible);
         Cerca(new Vector3(0, 0, 0), camara.eulerAngles);
+        Click("BotonQuiz");
+        Frames(1);
+        Cerca(new Vector3(0, 0, 0), camara.eulerAngles);
     }
 
     [Fact]
@@ -87,14 +90,34 @@ public class ExamenTests : Juego
         Click("RegresarSimulacion");
         Frames(1);
         Assert.False(Activo("nota"));
+        // Hidden by the way back, or put away with N first, it shows again at the next visit's click.
+        void OtraVisita()
+        {
+            Click("paciente");
+            Frames(51);
+            Click("BotonNota");
+            Frames(80);
+            Assert.True(Activo("nota"));
+            Assert.Equal(0, O("nota").transform.eulerAngles.x, 2);
+        }
+        OtraVisita();
+        Click("RegresarSimulacion");
+        OtraVisita();
+        Key(KeyCode.N);
+        Frames(80);
+        Click("RegresarSimulacion");
+        OtraVisita();
     }
 
     [Fact]
     public void Job10_SecondSwingGoesBackTo90()
     {
         AlPuntoDeExamen();
-        Key(KeyCode.N);
+        // Held past the end of the swing, the key swings it once.
+        Engine.Hold(KeyCode.N);
         Frames(80);
+        Engine.Release(KeyCode.N);
+        Assert.Equal(0, O("nota").transform.eulerAngles.x, 2);
         Key(KeyCode.N);
         Frames(80);
         Assert.Equal(90, O("nota").transform.eulerAngles.x, 2);
@@ -105,14 +128,26 @@ public class ExamenTests : Juego
     {
         AlPuntoDeExamen();
         var video = C<VideoPlayer>("pantalla");
-        Key(KeyCode.P);
+        // Held past the end of the turn, the key turns it once.
+        Engine.Hold(KeyCode.P);
         Frames(40);
+        Engine.Release(KeyCode.P);
         Assert.Equal(0, O("pantalla").transform.eulerAngles.y, 2);
         Assert.True(video.isPlaying && video.isLooping);
         Click("BotonPantalla");
         Frames(40);
         Assert.Equal(90, O("pantalla").transform.eulerAngles.y, 2);
         Assert.False(video.isPlaying);
+        // Going back with the screen turned away keeps it so, and the next visit's click shows it.
+        Click("RegresarSimulacion");
+        Frames(40);
+        Assert.False(video.isPlaying);
+        Click("paciente");
+        Frames(51);
+        Click("BotonPantalla");
+        Frames(40);
+        Assert.Equal(0, O("pantalla").transform.eulerAngles.y, 2);
+        Assert.True(video.isPlaying);
     }
 
     [Fact]

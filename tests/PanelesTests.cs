@@ -74,7 +74,7 @@ public class PanelesTests : Juego
         Click("Opciones");
         Assert.Equal(new[] { "Panel opciones" }, Paneles());
         Assert.False(Activo("nuevaposicioncamara"));
-        Click("AtrasOpciones");
+        Assert.DoesNotContain("Exception", Registro(() => Click("AtrasOpciones")));
         Assert.Equal(new[] { "Panel_inicio" }, Paneles());
         Assert.False(Activo("slider"));
     }

@@ -49,4 +49,31 @@ public class QuizTests : Juego
         Assert.Equal(3, C<Quizmanager>("Quizmanager").Qna.Count);
         Assert.StartsWith("Pregunta ", Pregunta);
     }
+
+    [Fact]
+    public void AllRightOfTwoQuestionsShowsTheGoodPanel()
+    {
+        ALaSimulacion(cerrarPrimerPanel: false);
+        // Before the quiz's Start, so it has two questions.
+        C<Quizmanager>("Quizmanager").Qna.RemoveAt(0);
+        Click("Continuar");
+        Click("BotonQuiz");
+        Responder(true);
+        Responder(true);
+        Assert.True(Activo("aprobado"));
+        Assert.Equal("2/2", C<TextMeshProUGUI>("Puntaje").text);
+    }
+
+    [Fact]
+    public void AQuestionWithFewerAnswersClearsTheLastOption()
+    {
+        ALaSimulacion();
+        Click("BotonQuiz");
+        // The shown question keeps its three labels; the next one has two answers.
+        foreach (QNA pregunta in C<Quizmanager>("Quizmanager").Qna)
+            pregunta.Answers = new[] { "Respuesta A", "Respuesta B" };
+        Click("Opcion1");
+        Assert.Equal("", C<TextMeshProUGUI>("TextoOpcion3").text);
+        Assert.False(C<Answerscript>("Opcion3").isCorrect);
+    }
 }
