@@ -23,8 +23,8 @@ public class rotarCamaraMouse : MonoBehaviour
     private Transform camaraTransform;
     private Vector3 posicionInicial;
     private Quaternion rotacionInicial;
-    private Vector3 SposicionInicial;
-    private Quaternion SrotacionInicial;
+    private Vector3 posicionInicialSonda;
+    private Quaternion rotacionInicialSonda;
     private float yaw;
     private float pitch;
     bool primeraVez = true;
@@ -44,8 +44,8 @@ public class rotarCamaraMouse : MonoBehaviour
         yaw = rotacionInicial.eulerAngles.y;
         pitch = rotacionInicial.eulerAngles.x;
 
-        SposicionInicial = sonda.transform.position;
-        SrotacionInicial = sonda.transform.rotation;
+        posicionInicialSonda = sonda.transform.position;
+        rotacionInicialSonda = sonda.transform.rotation;
     }
 
     void Update()
@@ -53,23 +53,23 @@ public class rotarCamaraMouse : MonoBehaviour
 
         // Quiz appears twice in the check. The cursor is free whenever any of these panels or
         // overlays is active.
-        bool panelmosirnseactivo = panelInicio.activeSelf || panelOpciones.activeSelf || panelPrimeravez.activeSelf || panelTuto.activeSelf || N.activeSelf || P.activeSelf || tuto1.activeSelf || tuto2.activeSelf || Quiz.activeSelf || slider.activeSelf || aprobado.activeSelf || desaprobado.activeSelf || Quiz.activeSelf;
+        bool panelMostrandose = panelInicio.activeSelf || panelOpciones.activeSelf || panelPrimeravez.activeSelf || panelTuto.activeSelf || N.activeSelf || P.activeSelf || tuto1.activeSelf || tuto2.activeSelf || Quiz.activeSelf || slider.activeSelf || aprobado.activeSelf || desaprobado.activeSelf || Quiz.activeSelf;
 
-        Cursor.visible = panelmosirnseactivo;
-        Cursor.lockState = panelmosirnseactivo ? CursorLockMode.None : CursorLockMode.Locked;
+        Cursor.visible = panelMostrandose;
+        Cursor.lockState = panelMostrandose ? CursorLockMode.None : CursorLockMode.Locked;
 
 
         // Snaps the camera and probe home once each time a panel opens. primeraVez is re-armed by
         // the return paths.
-        if (panelmosirnseactivo && primeraVez)
+        if (panelMostrandose && primeraVez)
         {
             // Restablecer la posición y rotación de la cámara y de la sonda en el inicio
             camaraTransform.position = posicionInicial;
             camaraTransform.rotation = rotacionInicial;
             yaw = rotacionInicial.eulerAngles.y;
             pitch = rotacionInicial.eulerAngles.x;
-            sonda.transform.position = SposicionInicial;
-            sonda.transform.rotation = SrotacionInicial;
+            sonda.transform.position = posicionInicialSonda;
+            sonda.transform.rotation = rotacionInicialSonda;
 
             primeraVez = false;
         }
@@ -90,10 +90,10 @@ public class rotarCamaraMouse : MonoBehaviour
         // start state.
         if (nuevaposicioncamara.activeSelf == false)////vuelve el mouse a la posicion inicial
         {
-            bool panelmosirnseactivo2 = panelInicio.activeSelf || panelOpciones.activeSelf || panelPrimeravez.activeSelf || panelTuto.activeSelf || N.activeSelf || P.activeSelf || tuto1.activeSelf || tuto2.activeSelf || Quiz.activeSelf || slider.activeSelf || aprobado.activeSelf || desaprobado.activeSelf || Quiz.activeSelf;
+            bool panelMostrandose2 = panelInicio.activeSelf || panelOpciones.activeSelf || panelPrimeravez.activeSelf || panelTuto.activeSelf || N.activeSelf || P.activeSelf || tuto1.activeSelf || tuto2.activeSelf || Quiz.activeSelf || slider.activeSelf || aprobado.activeSelf || desaprobado.activeSelf || Quiz.activeSelf;
 
-            Cursor.visible = panelmosirnseactivo2;
-            Cursor.lockState = panelmosirnseactivo2 ? CursorLockMode.None : CursorLockMode.Locked;
+            Cursor.visible = panelMostrandose2;
+            Cursor.lockState = panelMostrandose2 ? CursorLockMode.None : CursorLockMode.Locked;
             primeraVez = true;
             camaraTransform.position = posicionInicial;
             camaraTransform.rotation = rotacionInicial;
@@ -110,8 +110,8 @@ public class rotarCamaraMouse : MonoBehaviour
             botonSonda.SetActive(false);
 
             sonda.SetActive(false);
-             sonda.transform.position = SposicionInicial;
-         sonda.transform.rotation = SrotacionInicial;
+             sonda.transform.position = posicionInicialSonda;
+         sonda.transform.rotation = rotacionInicialSonda;
         }
 
         // Whenever the crosshair shows, the table and video panel are hidden and reset: the table
@@ -132,11 +132,11 @@ public class rotarCamaraMouse : MonoBehaviour
     void RegresarSimulacion()
     {
 
-        bool panelmosirnseactivo = panelInicio.activeSelf || panelOpciones.activeSelf || panelPrimeravez.activeSelf || panelTuto.activeSelf || N.activeSelf || P.activeSelf || tuto1.activeSelf || tuto2.activeSelf || Quiz.activeSelf || slider.activeSelf|| aprobado.activeSelf || desaprobado.activeSelf || Quiz.activeSelf;
+        bool panelMostrandose = panelInicio.activeSelf || panelOpciones.activeSelf || panelPrimeravez.activeSelf || panelTuto.activeSelf || N.activeSelf || P.activeSelf || tuto1.activeSelf || tuto2.activeSelf || Quiz.activeSelf || slider.activeSelf|| aprobado.activeSelf || desaprobado.activeSelf || Quiz.activeSelf;
 
         // Ocultar el cursor al iniciar la simulación
-        Cursor.visible = panelmosirnseactivo;
-        Cursor.lockState = panelmosirnseactivo ? CursorLockMode.None : CursorLockMode.Locked;
+        Cursor.visible = panelMostrandose;
+        Cursor.lockState = panelMostrandose ? CursorLockMode.None : CursorLockMode.Locked;
         primeraVez = true;
 
         // Restablecer la posición y rotación de la cámara en el inicio
@@ -149,8 +149,8 @@ public class rotarCamaraMouse : MonoBehaviour
         P.SetActive(false);
 
         // Ocultar el cursor y bloquear su movimiento
-        Cursor.visible = panelmosirnseactivo;
-        Cursor.lockState = panelmosirnseactivo ? CursorLockMode.None : CursorLockMode.Locked;
+        Cursor.visible = panelMostrandose;
+        Cursor.lockState = panelMostrandose ? CursorLockMode.None : CursorLockMode.Locked;
 
         crosshair.SetActive(true);
         slider.SetActive(false);
@@ -160,7 +160,7 @@ public class rotarCamaraMouse : MonoBehaviour
         botonNota.SetActive(false);
         botonPantalla.SetActive(false);
         botonSonda.SetActive(false);
-        // The probe is moved to a fixed world position here, not to SposicionInicial.
+        // The probe is moved to a fixed world position here, not to posicionInicialSonda.
         sonda.transform.position = new Vector3(0.1273f, 1.1206f, -0.5638f);
         sonda.SetActive(false);
 
