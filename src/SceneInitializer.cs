@@ -14,8 +14,7 @@ public class SceneInitializer : MonoBehaviour
 
     void Start()
     {
-        GameObject objetomu = GameObject.Find("musica");
-        music = objetomu.GetComponent<AudioSource>();
+        music = GameObject.Find("musica").GetComponent<AudioSource>();
         StartCoroutine(InitializeScene());
     }
 

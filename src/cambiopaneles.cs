@@ -66,8 +66,7 @@ public class cambiopaneles : MonoBehaviour
     {
         // FindGameObjectWithTag returns only an active object, so this keeps whichever active
         // "Panel" it returns first, or null when none is active.
-        GameObject panelActivo = GameObject.FindGameObjectWithTag("Panel");
-        panelActivoAnterior = panelActivo;
+        panelActivoAnterior = GameObject.FindGameObjectWithTag("Panel");
     }
 
     public void RestaurarPanelActivo()

@@ -17,8 +17,7 @@ public class movimiento : MonoBehaviour
 
     void Start()
     {
-        Quaternion rotacion = transform.rotation;
-        rotaciony = rotacion.eulerAngles.y;
+        rotaciony = transform.rotation.eulerAngles.y;
     }
 
     void OnMouseDrag()

@@ -36,8 +36,7 @@ public class rotarCamaraMouse : MonoBehaviour
     {
         regresarSimulacion.onClick.AddListener(RegresarSimulacion);
         nuevaposicioncamara = GameObject.Find("nuevaposicioncamara");
-        GameObject camaraObject = GameObject.FindWithTag("MainCamera");
-        camaraTransform = camaraObject.transform;
+        camaraTransform = GameObject.FindWithTag("MainCamera").transform;
 
         posicionInicial = camaraTransform.position;
         rotacionInicial = camaraTransform.rotation;
@@ -90,10 +89,8 @@ public class rotarCamaraMouse : MonoBehaviour
         // start state.
         if (nuevaposicioncamara.activeSelf == false)////vuelve el mouse a la posicion inicial
         {
-            bool panelMostrandose2 = panelInicio.activeSelf || panelOpciones.activeSelf || panelPrimeravez.activeSelf || panelTuto.activeSelf || N.activeSelf || P.activeSelf || tuto1.activeSelf || tuto2.activeSelf || Quiz.activeSelf || slider.activeSelf || aprobado.activeSelf || desaprobado.activeSelf || Quiz.activeSelf;
-
-            Cursor.visible = panelMostrandose2;
-            Cursor.lockState = panelMostrandose2 ? CursorLockMode.None : CursorLockMode.Locked;
+            Cursor.visible = panelMostrandose;
+            Cursor.lockState = panelMostrandose ? CursorLockMode.None : CursorLockMode.Locked;
             primeraVez = true;
             camaraTransform.position = posicionInicial;
             camaraTransform.rotation = rotacionInicial;
