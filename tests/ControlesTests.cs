@@ -3,11 +3,11 @@ using UnityEngine;
 using UnityStub;
 using Xunit;
 
-/// <summary>Jobs 14 (the button's label), 15, 17, 18, 19 and 20: the other controls.</summary>
+/// <summary>The other controls: the button's label, the toggle, the unlocking key, the dropdowns, the second camera and the player.</summary>
 public class ControlesTests : Juego
 {
     [Fact]
-    public void Job14_ButtonLabelShowsWhileThePointerIsOver()
+    public void ButtonLabelShowsWhileThePointerIsOver()
     {
         Engine.PointerEnter(O("Salir"));
         Assert.True(Activo("TextoSalir"));
@@ -16,7 +16,7 @@ public class ControlesTests : Juego
     }
 
     [Fact]
-    public void Job15_ToggleShowsThenHides()
+    public void ToggleShowsThenHides()
     {
         ALaSimulacion();
         Click("BotonQuiz");
@@ -26,7 +26,7 @@ public class ControlesTests : Juego
     }
 
     [Fact]
-    public void Job17_KeyEnablesTheCameraControlForGood()
+    public void KeyEnablesTheCameraControlForGood()
     {
         ALaSimulacion();
         var camara = O("Camara2").transform;
@@ -39,7 +39,7 @@ public class ControlesTests : Juego
     }
 
     [Fact]
-    public void Job18_DropdownButtonWritesBothValues()
+    public void DropdownButtonWritesBothValues()
     {
         AlMenuDePaneles();
         Click("Opciones");
@@ -49,7 +49,7 @@ public class ControlesTests : Juego
     }
 
     [Fact]
-    public void Job18_NothingPickedIsAnError()
+    public void NothingPickedInTheDropdownIsAnError()
     {
         AlMenuDePaneles();
         Click("Opciones");
@@ -58,7 +58,7 @@ public class ControlesTests : Juego
     }
 
     [Fact]
-    public void Job19_CameraMovesOnItsAxesThenClosesOnItsTarget()
+    public void CameraMovesOnItsAxesThenClosesOnItsTarget()
     {
         ALaSimulacion();
         Key(KeyCode.C);
@@ -70,7 +70,7 @@ public class ControlesTests : Juego
     }
 
     [Fact]
-    public void Job20_KeysSetTheBodysVelocityAndMoveIt()
+    public void KeysSetTheBodysVelocityAndMoveIt()
     {
         ALaSimulacion();
         var cuerpo = C<Rigidbody>("Jugador");

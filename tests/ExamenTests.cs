@@ -4,11 +4,11 @@ using UnityEngine.Video;
 using UnityStub;
 using Xunit;
 
-/// <summary>Jobs 8 to 12, 14 (the patient's label), 16 and 21: the room and the exam spot.</summary>
+/// <summary>The room and the exam spot: the glide, looking around, the note, the screen, the heart, the patient's label, the probe and its panel's fade.</summary>
 public class ExamenTests : Juego
 {
     [Fact]
-    public void Job8_ClickOnThePatientGlidesToTheExamSpot()
+    public void ClickOnThePatientGlidesToTheExamSpot()
     {
         ALaSimulacion();
         var camara = O("Main Camera").transform;
@@ -31,7 +31,7 @@ public class ExamenTests : Juego
     }
 
     [Fact]
-    public void Job8_NoGlideWithAPanelOpen()
+    public void NoGlideWithAPanelOpen()
     {
         ALaSimulacion(cerrarPrimerPanel: false);
         var camara = O("Main Camera").transform;
@@ -43,7 +43,7 @@ public class ExamenTests : Juego
     }
 
     [Fact]
-    public void Job9_MouseTurnsTheCameraUntilAPanelOpens()
+    public void MouseTurnsTheCameraUntilAPanelOpens()
     {
         ALaSimulacion();
         var camara = O("Main Camera").transform;
@@ -59,7 +59,7 @@ public class ExamenTests : Juego
     }
 
     [Fact]
-    public void Job9_ReturnButtonBringsBackTheRoomView()
+    public void ReturnButtonBringsBackTheRoomView()
     {
         ALaSimulacion();
         var camara = O("Main Camera").transform;
@@ -80,7 +80,7 @@ public class ExamenTests : Juego
     }
 
     [Fact]
-    public void Job10_NoteSwingsDownAndHidesOnTheWayBack()
+    public void NoteSwingsDownAndHidesOnTheWayBack()
     {
         AlPuntoDeExamen();
         Click("BotonNota");
@@ -110,7 +110,7 @@ public class ExamenTests : Juego
     }
 
     [Fact]
-    public void Job10_SecondSwingGoesBackTo90()
+    public void TheNotesSecondSwingGoesBackTo90()
     {
         AlPuntoDeExamen();
         // Held past the end of the swing, the key swings it once.
@@ -124,7 +124,7 @@ public class ExamenTests : Juego
     }
 
     [Fact]
-    public void Job11_ScreenTurnsAndPlaysThenTurnsBackAndStops()
+    public void ScreenTurnsAndPlaysThenTurnsBackAndStops()
     {
         AlPuntoDeExamen();
         var video = C<VideoPlayer>("pantalla");
@@ -151,7 +151,7 @@ public class ExamenTests : Juego
     }
 
     [Fact]
-    public void Job11_VideoStopsOnTheWayBack()
+    public void VideoStopsOnTheWayBack()
     {
         AlPuntoDeExamen();
         Click("BotonPantalla");
@@ -162,7 +162,7 @@ public class ExamenTests : Juego
     }
 
     [Fact]
-    public void Job12_DragTurnsTheHeartByTheSummedMouseMovement()
+    public void DragTurnsTheHeartByTheSummedMouseMovement()
     {
         ALaSimulacion();
         Engine.Drag(O("corazon"), 3, -2);
@@ -171,7 +171,7 @@ public class ExamenTests : Juego
     }
 
     [Fact]
-    public void Job14_PatientLabelShowsWhileLookedAtWithTheCursorLocked()
+    public void PatientLabelShowsWhileLookedAtWithTheCursorLocked()
     {
         ALaSimulacion();
         Assert.True(Activo("TextoPaciente"));
@@ -184,7 +184,7 @@ public class ExamenTests : Juego
     }
 
     [Fact]
-    public void Job16_ProbeGoesToThePointUnderThePointerAtDepthZ()
+    public void ProbeGoesToThePointUnderThePointerAtDepthZ()
     {
         AlPuntoDeExamen();
         Click("BotonSonda");
@@ -198,7 +198,7 @@ public class ExamenTests : Juego
     }
 
     [Fact]
-    public void Job21_PanelAlphaFollowsTheProbesDistance()
+    public void PanelAlphaFollowsTheProbesDistance()
     {
         AlPuntoDeExamen();
         Click("BotonSonda");

@@ -4,11 +4,11 @@ using UnityEngine.UI;
 using UnityStub;
 using Xunit;
 
-/// <summary>Jobs 1 to 7: scenes, panels, the start button, brightness and music.</summary>
+/// <summary>Scenes, panels, the start button, brightness and music.</summary>
 public class PanelesTests : Juego
 {
     [Fact]
-    public void Job1_ButtonsMoveBetweenScenes()
+    public void ButtonsMoveBetweenScenes()
     {
         Click("Ingresar");
         Assert.Equal(1, Escena);
@@ -23,7 +23,7 @@ public class PanelesTests : Juego
     }
 
     [Fact]
-    public void Job2_EscapeOpensTheCaseSelection()
+    public void EscapeOpensTheCaseSelection()
     {
         ALaSimulacion();
         Key(KeyCode.Escape);
@@ -36,7 +36,7 @@ public class PanelesTests : Juego
     }
 
     [Fact]
-    public void Job2_NoStoredIdGivesPanelInicio()
+    public void NoStoredPanelIdGivesPanelInicio()
     {
         AlMenuDePaneles();
         Assert.Equal(new[] { "Panel_inicio" }, Paneles());
@@ -44,7 +44,7 @@ public class PanelesTests : Juego
     }
 
     [Fact]
-    public void Job2_UnknownIdIsLoggedAndNoPanelChanges()
+    public void UnknownPanelIdIsLoggedAndNoPanelChanges()
     {
         AlMenuDePaneles();
         string registro = Registro(() =>
@@ -57,7 +57,7 @@ public class PanelesTests : Juego
     }
 
     [Fact]
-    public void Job3_SalirEndsTheProgram()
+    public void SalirEndsTheProgram()
     {
         Click("Salir");
         Assert.True(Engine.QuitRequested);
@@ -68,7 +68,7 @@ public class PanelesTests : Juego
     }
 
     [Fact]
-    public void Job4_RestaurarGoesBackToTheSavedPanel()
+    public void RestaurarGoesBackToTheSavedPanel()
     {
         AlMenuDePaneles();
         Click("Opciones");
@@ -80,7 +80,7 @@ public class PanelesTests : Juego
     }
 
     [Fact]
-    public void Job4_RestaurarWithTheSavedPanelStillCurrentGoesToTheDefault()
+    public void RestaurarWithTheSavedPanelStillCurrentGoesToTheDefault()
     {
         AlMenuDePaneles();
         Click("Casos");
@@ -91,7 +91,7 @@ public class PanelesTests : Juego
     }
 
     [Fact]
-    public void Job5_StartButtonUnlocksAndStaysUnlockedUntilTheMenu()
+    public void StartButtonUnlocksAndStaysUnlockedUntilTheMenu()
     {
         AlMenuDePaneles();
         Click("Casos");
@@ -108,7 +108,7 @@ public class PanelesTests : Juego
     }
 
     [Fact]
-    public void Job6_BrightnessSetsTheOverlayAndComesBack()
+    public void BrightnessSetsTheOverlayAndComesBack()
     {
         AlMenuDePaneles();
         Click("Opciones");
@@ -120,7 +120,7 @@ public class PanelesTests : Juego
     }
 
     [Fact]
-    public void Job7_TutorialPausesTheMusic()
+    public void TutorialPausesTheMusic()
     {
         AlMenuDePaneles();
         var musica = C<AudioSource>("musica");
@@ -131,7 +131,7 @@ public class PanelesTests : Juego
     }
 
     [Fact]
-    public void Job7_ReloadsKeepOneOfEachKeptObject()
+    public void ReloadsKeepOneOfEachKeptObject()
     {
         for (int i = 0; i < 3; i++)
         {

@@ -2,7 +2,7 @@ using System.Linq;
 using TMPro;
 using Xunit;
 
-/// <summary>Job 13: the quiz, each question "Pregunta N" right at option N.</summary>
+/// <summary>The quiz, each question "Pregunta N" right at option N.</summary>
 public class QuizTests : Juego
 {
     static string Pregunta => C<TextMeshProUGUI>("Pregunta").text;
