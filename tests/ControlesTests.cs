@@ -80,6 +80,6 @@ public class ControlesTests : Juego
         var velocidad = new Vector3(1, 0, 1).normalized * 2;
         Cerca(velocidad, cuerpo.velocity);
         Frames(1);
-        Cerca(velocidad * 0.02f, cuerpo.transform.position);
+        Cerca(velocidad * Time.deltaTime, cuerpo.transform.position);
     }
 }
