@@ -9,9 +9,9 @@ public class ControlesTests : Juego
     [Fact]
     public void ButtonLabelShowsWhileThePointerIsOver()
     {
-        Engine.PointerEnter(O("Salir"));
+        Engine.PointerEnter(Objeto("Salir"));
         Assert.True(Activo("TextoSalir"));
-        Engine.PointerExit(O("Salir"));
+        Engine.PointerExit(Objeto("Salir"));
         Assert.False(Activo("TextoSalir"));
     }
 
@@ -29,13 +29,13 @@ public class ControlesTests : Juego
     public void KeyEnablesTheCameraControlForGood()
     {
         ALaSimulacion();
-        var camara = O("Camara2").transform;
+        var camara = Objeto("Camara2").transform;
         var desde = camara.position;
         Key(KeyCode.D);
         Cerca(desde, camara.position);
         Key(KeyCode.C);
         Frames(2);
-        Assert.True(C<ControladorCamara>("Camara2").enabled);
+        Assert.True(Componente<ControladorCamara>("Camara2").enabled);
     }
 
     [Fact]
@@ -43,9 +43,9 @@ public class ControlesTests : Juego
     {
         AlMenuDePaneles();
         Click("Opciones");
-        Engine.Frame(() => C<TMP_Dropdown>("Dropdown2").value = 2);
+        Engine.Frame(() => Componente<TMP_Dropdown>("Dropdown2").value = 2);
         Click("Seleccionar");
-        Assert.Equal("Selected values:\n0 - 2", C<TextMeshProUGUI>("TextoSeleccion").text);
+        Assert.Equal("Selected values:\n0 - 2", Componente<TextMeshProUGUI>("TextoSeleccion").text);
     }
 
     [Fact]
@@ -54,7 +54,7 @@ public class ControlesTests : Juego
         AlMenuDePaneles();
         Click("Opciones");
         Click("Seleccionar");
-        Assert.Equal("Error: Please make a selection", C<TextMeshProUGUI>("TextoSeleccion").text);
+        Assert.Equal("Error: Please make a selection", Componente<TextMeshProUGUI>("TextoSeleccion").text);
     }
 
     [Fact]
@@ -63,17 +63,17 @@ public class ControlesTests : Juego
         ALaSimulacion();
         Key(KeyCode.C);
         Frames(1);
-        var camara = O("Camara2").transform;
+        var camara = Objeto("Camara2").transform;
         var desde = camara.position;
         Key(KeyCode.D);
-        Cerca(Vector3.Lerp(desde + camara.right * 0.2f, O("ventriculo").transform.position, 0.1f), camara.position);
+        Cerca(Vector3.Lerp(desde + camara.right * 0.2f, Objeto("ventriculo").transform.position, 0.1f), camara.position);
     }
 
     [Fact]
     public void KeysSetTheBodysVelocityAndMoveIt()
     {
         ALaSimulacion();
-        var cuerpo = C<Rigidbody>("Jugador");
+        var cuerpo = Componente<Rigidbody>("Jugador");
         Engine.Hold(KeyCode.W);
         Engine.Hold(KeyCode.D);
         Frames(1);

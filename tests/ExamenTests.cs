@@ -11,8 +11,8 @@ public class ExamenTests : Juego
     public void ClickOnThePatientGlidesToTheExamSpot()
     {
         ALaSimulacion();
-        var camara = O("Main Camera").transform;
-        var marcador = O("nuevaposicioncamara").transform;
+        var camara = Objeto("Main Camera").transform;
+        var marcador = Objeto("nuevaposicioncamara").transform;
         var desde = camara.position;
         Click("paciente");
         Assert.True(Activo("P") && Activo("N"));
@@ -34,7 +34,7 @@ public class ExamenTests : Juego
     public void NoGlideWithAPanelOpen()
     {
         ALaSimulacion(cerrarPrimerPanel: false);
-        var camara = O("Main Camera").transform;
+        var camara = Objeto("Main Camera").transform;
         var desde = camara.position;
         Click("paciente");
         Frames(60);
@@ -46,7 +46,7 @@ public class ExamenTests : Juego
     public void MouseTurnsTheCameraUntilAPanelOpens()
     {
         ALaSimulacion();
-        var camara = O("Main Camera").transform;
+        var camara = Objeto("Main Camera").transform;
         Engine.MoveMouse(10, 5);
         Assert.Equal(CursorLockMode.Locked, Cursor.lockState);
         Cerca(new Vector3(350, 20, 0), camara.eulerAngles);
@@ -62,7 +62,7 @@ public class ExamenTests : Juego
     public void ReturnButtonBringsBackTheRoomView()
     {
         ALaSimulacion();
-        var camara = O("Main Camera").transform;
+        var camara = Objeto("Main Camera").transform;
         var desde = camara.position;
         Click("paciente");
         Frames(51);
@@ -86,7 +86,7 @@ public class ExamenTests : Juego
         Click("BotonNota");
         Frames(80);
         Assert.True(Activo("nota"));
-        Assert.Equal(0, O("nota").transform.eulerAngles.x, 2);
+        Assert.Equal(0, Objeto("nota").transform.eulerAngles.x, 2);
         Click("RegresarSimulacion");
         Frames(1);
         Assert.False(Activo("nota"));
@@ -98,7 +98,7 @@ public class ExamenTests : Juego
             Click("BotonNota");
             Frames(80);
             Assert.True(Activo("nota"));
-            Assert.Equal(0, O("nota").transform.eulerAngles.x, 2);
+            Assert.Equal(0, Objeto("nota").transform.eulerAngles.x, 2);
         }
         OtraVisita();
         Click("RegresarSimulacion");
@@ -117,26 +117,26 @@ public class ExamenTests : Juego
         Engine.Hold(KeyCode.N);
         Frames(80);
         Engine.Release(KeyCode.N);
-        Assert.Equal(0, O("nota").transform.eulerAngles.x, 2);
+        Assert.Equal(0, Objeto("nota").transform.eulerAngles.x, 2);
         Key(KeyCode.N);
         Frames(80);
-        Assert.Equal(90, O("nota").transform.eulerAngles.x, 2);
+        Assert.Equal(90, Objeto("nota").transform.eulerAngles.x, 2);
     }
 
     [Fact]
     public void ScreenTurnsAndPlaysThenTurnsBackAndStops()
     {
         AlPuntoDeExamen();
-        var video = C<VideoPlayer>("pantalla");
+        var video = Componente<VideoPlayer>("pantalla");
         // Held past the end of the turn, the key turns it once.
         Engine.Hold(KeyCode.P);
         Frames(40);
         Engine.Release(KeyCode.P);
-        Assert.Equal(0, O("pantalla").transform.eulerAngles.y, 2);
+        Assert.Equal(0, Objeto("pantalla").transform.eulerAngles.y, 2);
         Assert.True(video.isPlaying && video.isLooping);
         Click("BotonPantalla");
         Frames(40);
-        Assert.Equal(90, O("pantalla").transform.eulerAngles.y, 2);
+        Assert.Equal(90, Objeto("pantalla").transform.eulerAngles.y, 2);
         Assert.False(video.isPlaying);
         // Going back with the screen turned away keeps it so, and the next visit's click shows it.
         Click("RegresarSimulacion");
@@ -146,7 +146,7 @@ public class ExamenTests : Juego
         Frames(51);
         Click("BotonPantalla");
         Frames(40);
-        Assert.Equal(0, O("pantalla").transform.eulerAngles.y, 2);
+        Assert.Equal(0, Objeto("pantalla").transform.eulerAngles.y, 2);
         Assert.True(video.isPlaying);
     }
 
@@ -158,16 +158,16 @@ public class ExamenTests : Juego
         Frames(40);
         Click("RegresarSimulacion");
         Frames(1);
-        Assert.False(C<VideoPlayer>("pantalla").isPlaying);
+        Assert.False(Componente<VideoPlayer>("pantalla").isPlaying);
     }
 
     [Fact]
     public void DragTurnsTheHeartByTheSummedMouseMovement()
     {
         ALaSimulacion();
-        Engine.Drag(O("corazon"), 3, -2);
-        Engine.Drag(O("corazon"), 1, 0);
-        Cerca(new Vector3(0, 340, 10), O("corazon").transform.eulerAngles);
+        Engine.Drag(Objeto("corazon"), 3, -2);
+        Engine.Drag(Objeto("corazon"), 1, 0);
+        Cerca(new Vector3(0, 340, 10), Objeto("corazon").transform.eulerAngles);
     }
 
     [Fact]
@@ -188,8 +188,8 @@ public class ExamenTests : Juego
     {
         AlPuntoDeExamen();
         Click("BotonSonda");
-        var camara = O("Main Camera").transform;
-        var sonda = O("sonda").transform;
+        var camara = Objeto("Main Camera").transform;
+        var sonda = Objeto("sonda").transform;
         Engine.Drag(sonda.gameObject, 0, 0);
         Cerca(camara.position + camara.forward * 0.5f, sonda.position);
         // The screen's right edge, for a view 60 degrees high on a 16:9 screen.
@@ -202,14 +202,14 @@ public class ExamenTests : Juego
     {
         AlPuntoDeExamen();
         Click("BotonSonda");
-        var sonda = O("sonda");
-        var imagen = C<UnityEngine.UI.Image>("slider");
+        var sonda = Objeto("sonda");
+        var imagen = Componente<UnityEngine.UI.Image>("slider");
         Engine.Drag(sonda, 0, 0);
         Assert.Equal(0, imagen.color.a);
         Engine.Drag(sonda, 600, 0);
         Assert.Equal(1, imagen.color.a);
         Engine.Drag(sonda, -127, 0);
-        float distancia = Vector3.Distance(sonda.transform.position, O("paciente").transform.position);
+        float distancia = Vector3.Distance(sonda.transform.position, Objeto("paciente").transform.position);
         Assert.InRange(distancia, 0.45f, 0.5f);
         Assert.Equal((distancia - 0.45f) / 0.05f, imagen.color.a, 3);
         Assert.Equal(1, imagen.color.r);

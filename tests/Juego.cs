@@ -14,13 +14,13 @@ public abstract class Juego
 {
     protected Juego() => Engine.Play(Escenas.Lista);
 
-    protected static GameObject O(string nombre) => Engine.Objects.Where(o => o.name == nombre).OrderBy(o => !o.activeInHierarchy).First();
-    protected static T C<T>(string nombre) => O(nombre).GetComponent<T>();
-    protected static bool Activo(string nombre) => O(nombre).activeSelf;
+    protected static GameObject Objeto(string nombre) => Engine.Objects.Where(o => o.name == nombre).OrderBy(o => !o.activeInHierarchy).First();
+    protected static T Componente<T>(string nombre) => Objeto(nombre).GetComponent<T>();
+    protected static bool Activo(string nombre) => Objeto(nombre).activeSelf;
     protected static int Escena => SceneManager.GetActiveScene().buildIndex;
     protected static string[] Paneles() => GameObject.FindGameObjectsWithTag("Panel").Select(panel => panel.name).ToArray();
 
-    protected static void Click(string nombre) => Engine.Click(O(nombre));
+    protected static void Click(string nombre) => Engine.Click(Objeto(nombre));
 
     protected static void Frames(int cuantos)
     {

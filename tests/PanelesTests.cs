@@ -16,7 +16,7 @@ public class PanelesTests : Juego
         Assert.Equal(0, Escena);
         ALaSimulacion();
         Assert.Equal(2, Escena);
-        var camara = O("Main Camera");
+        var camara = Objeto("Main Camera");
         Click("Reiniciar");
         Assert.Equal(2, Escena);
         Assert.True(camara == null);
@@ -49,7 +49,7 @@ public class PanelesTests : Juego
         AlMenuDePaneles();
         string registro = Registro(() =>
         {
-            Engine.Frame(() => C<Scrip_menu>("Canvas").ComenzarIntermediario("Panel inexistente"));
+            Engine.Frame(() => Componente<Scrip_menu>("Canvas").ComenzarIntermediario("Panel inexistente"));
             Frames(2);
         });
         Assert.Contains("No se encontró el panel con el ID: Panel inexistente", registro);
@@ -102,7 +102,7 @@ public class PanelesTests : Juego
         Assert.Equal(1, PlayerPrefs.GetInt("BotonInteractuable"));
         Key(KeyCode.Escape);
         Frames(2);
-        Assert.True(C<Button>("Comenzar").interactable);
+        Assert.True(Componente<Button>("Comenzar").interactable);
         Click("Regresar");
         Assert.False(PlayerPrefs.HasKey("BotonInteractuable"));
     }
@@ -112,18 +112,18 @@ public class PanelesTests : Juego
     {
         AlMenuDePaneles();
         Click("Opciones");
-        Engine.Frame(() => C<Slider>("SliderBrillo").value = 0.4f);
-        Assert.Equal(0.4f, C<Image>("PanelBrillo").color.a);
+        Engine.Frame(() => Componente<Slider>("SliderBrillo").value = 0.4f);
+        Assert.Equal(0.4f, Componente<Image>("PanelBrillo").color.a);
         Click("Casos");
         Frames(1);
-        Assert.Equal(0.4f, C<Image>("PanelBrillo").color.a);
+        Assert.Equal(0.4f, Componente<Image>("PanelBrillo").color.a);
     }
 
     [Fact]
     public void TutorialPausesTheMusic()
     {
         AlMenuDePaneles();
-        var musica = C<AudioSource>("musica");
+        var musica = Componente<AudioSource>("musica");
         Click("Tutorial");
         Assert.False(musica.isPlaying);
         Click("AtrasTutorial");
@@ -140,6 +140,6 @@ public class PanelesTests : Juego
         }
         foreach (string nombre in new[] { "musica", "QM", "PanelManager" })
             Assert.Single(Engine.Objects, o => o.name == nombre);
-        Assert.True(C<AudioSource>("musica").isPlaying);
+        Assert.True(Componente<AudioSource>("musica").isPlaying);
     }
 }

@@ -5,7 +5,7 @@ using Xunit;
 /// <summary>The quiz, each question "Pregunta N" right at option N.</summary>
 public class QuizTests : Juego
 {
-    static string Pregunta => C<TextMeshProUGUI>("Pregunta").text;
+    static string Pregunta => Componente<TextMeshProUGUI>("Pregunta").text;
 
     static void Responder(bool bien)
     {
@@ -21,14 +21,14 @@ public class QuizTests : Juego
         var vistas = new System.Collections.Generic.HashSet<string>();
         for (int i = 0; i < 3; i++)
         {
-            Assert.Equal(new[] { "Respuesta A", "Respuesta B", "Respuesta C" }, new[] { 1, 2, 3 }.Select(n => C<TextMeshProUGUI>("TextoOpcion" + n).text));
+            Assert.Equal(new[] { "Respuesta A", "Respuesta B", "Respuesta C" }, new[] { 1, 2, 3 }.Select(n => Componente<TextMeshProUGUI>("TextoOpcion" + n).text));
             Assert.True(vistas.Add(Pregunta));
             Responder(true);
         }
         Assert.False(Activo("Quiz"));
         Assert.True(Activo("aprobado"));
         Assert.False(Activo("desaprobado"));
-        Assert.Equal("3/3", C<TextMeshProUGUI>("Puntaje").text);
+        Assert.Equal("3/3", Componente<TextMeshProUGUI>("Puntaje").text);
         Assert.False(Activo("slider"));
     }
 
@@ -41,12 +41,12 @@ public class QuizTests : Juego
         Responder(true);
         Responder(true);
         Assert.True(Activo("desaprobado"));
-        Assert.Equal("2/3", C<TextMeshProUGUI>("Puntaje").text);
+        Assert.Equal("2/3", Componente<TextMeshProUGUI>("Puntaje").text);
         Click("ReintentarDesaprobado");
         Assert.False(Activo("desaprobado"));
         Assert.True(Activo("Quiz"));
-        Assert.Equal(0, C<Quizmanager>("Quizmanager").Score);
-        Assert.Equal(3, C<Quizmanager>("Quizmanager").Qna.Count);
+        Assert.Equal(0, Componente<Quizmanager>("Quizmanager").Score);
+        Assert.Equal(3, Componente<Quizmanager>("Quizmanager").Qna.Count);
         Assert.StartsWith("Pregunta ", Pregunta);
     }
 
@@ -55,13 +55,13 @@ public class QuizTests : Juego
     {
         ALaSimulacion(cerrarPrimerPanel: false);
         // Before the quiz's Start, so it has two questions.
-        C<Quizmanager>("Quizmanager").Qna.RemoveAt(0);
+        Componente<Quizmanager>("Quizmanager").Qna.RemoveAt(0);
         Click("Continuar");
         Click("BotonQuiz");
         Responder(true);
         Responder(true);
         Assert.True(Activo("aprobado"));
-        Assert.Equal("2/2", C<TextMeshProUGUI>("Puntaje").text);
+        Assert.Equal("2/2", Componente<TextMeshProUGUI>("Puntaje").text);
     }
 
     [Fact]
@@ -70,10 +70,10 @@ public class QuizTests : Juego
         ALaSimulacion();
         Click("BotonQuiz");
         // The shown question keeps its three labels; the next one has two answers.
-        foreach (QNA pregunta in C<Quizmanager>("Quizmanager").Qna)
+        foreach (QNA pregunta in Componente<Quizmanager>("Quizmanager").Qna)
             pregunta.Answers = new[] { "Respuesta A", "Respuesta B" };
         Click("Opcion1");
-        Assert.Equal("", C<TextMeshProUGUI>("TextoOpcion3").text);
-        Assert.False(C<Answerscript>("Opcion3").isCorrect);
+        Assert.Equal("", Componente<TextMeshProUGUI>("TextoOpcion3").text);
+        Assert.False(Componente<Answerscript>("Opcion3").isCorrect);
     }
 }
